@@ -57,7 +57,7 @@ public class Bewegung : MonoBehaviour {
 			if (score > highscore1) {
 				newHighscore = true;
 				highscore1 = score;
-				
+				GameObject.Find("High1").GetComponent<Text>().text = highscore1.ToString ();
 			}
 			
 		}
