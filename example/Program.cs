@@ -17,7 +17,7 @@ public static class Szenen {
 	};
 
 	// The loaded level's map; the cell of 'S' lies at (0, 0).
-	public static string[] karte;
+	static string[] karte;
 	static int startSpalte, startZeile;
 
 	public static void Anmelden() {
@@ -48,8 +48,9 @@ public static class Szenen {
 	public static void Level(Vector3 startLokal, params string[] zeilen) {
 		karte = zeilen;
 		for (int r = 0; r < zeilen.Length; r++) {
-			if (zeilen[r].IndexOf('S') >= 0) {
-				startSpalte = zeilen[r].IndexOf('S');
+			int spalte = zeilen[r].IndexOf('S');
+			if (spalte >= 0) {
+				startSpalte = spalte;
 				startZeile = r;
 			}
 		}
@@ -109,7 +110,7 @@ public static class Szenen {
 		new GameObject("Spiel").AddComponent<Bewegung>();
 	}
 
-	public static Vector3 Zelle(int spalte, int zeile) { return new Vector3(spalte - startSpalte, startZeile - zeile, 0); }
+	static Vector3 Zelle(int spalte, int zeile) { return new Vector3(spalte - startSpalte, startZeile - zeile, 0); }
 
 	static void Stein(string name, Vector2 groesse, Vector2 versatz) {
 		GameObject g = new GameObject(name);
@@ -187,7 +188,8 @@ public static class Program {
 		Console.WriteLine("===== " + Application.loadedLevelName);
 		if (Application.loadedLevelName != "Startmenue") Console.Write(Szenen.Bild());
 		foreach (GameObject g in Engine.objects) {
-			if (g.GetComponent<Text>() != null) Console.WriteLine(g.name + ": " + g.GetComponent<Text>().text);
+			Text t = g.GetComponent<Text>();
+			if (t != null) Console.WriteLine(g.name + ": " + t.text);
 		}
 		foreach (string s in Engine.drawn) Console.WriteLine(s);
 		if (Application.loadedLevelName == "Startmenue") Console.WriteLine("Menü: " + string.Join(", ", Szenen.menue.Keys));
