@@ -40,8 +40,12 @@ public static class Szenen {
 			"#####################");
 	}
 
+	// High2 and High3 hang under High1, so that StartLvl1's DontDestroyOnLoad keeps all three highscores.
 	static void Startmenue() {
-		if (GameObject.Find("High1") == null) Textfeld("High1", "0");
+		if (GameObject.Find("High1") != null) return;
+		Transform high1 = Textfeld("High1", "0").transform;
+		Textfeld("High2", "0").transform.parent = high1;
+		Textfeld("High3", "0").transform.parent = high1;
 	}
 
 	// Builds a level from its map; Start's localPosition tells Bewegung the level.
@@ -105,8 +109,6 @@ public static class Szenen {
 		Textfeld("Zuege", "");
 		Textfeld("Zeit", "");
 		Startmenue();
-		Textfeld("High2", "0");
-		Textfeld("High3", "0");
 		new GameObject("Spiel").AddComponent<Bewegung>();
 	}
 
@@ -129,8 +131,10 @@ public static class Szenen {
 		}
 	}
 
-	static void Textfeld(string name, string text) {
-		new GameObject(name).AddComponent<Text>().text = text;
+	static Text Textfeld(string name, string text) {
+		Text t = new GameObject(name).AddComponent<Text>();
+		t.text = text;
+		return t;
 	}
 
 	// The map with the block's cells as '@' and opened stones as floor.

@@ -127,8 +127,17 @@ public class SpielTests {
 		Klick("Level 2");
 		Assert.Equal("Lvl2", Application.loadedLevelName);
 		Zug("Up Right Right Right Right Right Right Down");
+		Klick("neu Starten");
+		Zug("Down Up Right Right Right Right Right Right Down");
+		Assert.Contains("Score: " + 102 * 191 + " Highscore: " + 104 * 192, Engine.drawn);
+		Assert.Equal((104 * 192).ToString(), Text("High2"));
 		Klick("Level 3");
 		Assert.Equal("Lvl3", Application.loadedLevelName);
+		Zug("Right Right Right Right Right Right Right Right Right Right Right Right");
+		Klick("neu Starten");
+		Zug("Down Right Right Right Right Right Right Right Right Right Right Right Right");
+		Assert.Contains("Score: " + 154 * 387 + " Highscore: " + 156 * 388, Engine.drawn);
+		Assert.Equal((156 * 388).ToString(), Text("High3"));
 	}
 
 	[Fact]
@@ -156,6 +165,8 @@ public class SpielTests {
 		Assert.DoesNotContain("== Game Over! ==", Engine.drawn);
 		Engine.Frame(121, null, null);
 		Assert.Contains("== Game Over! ==", Engine.drawn);
+		Zug("Right");
+		Assert.Equal("hochkant", Spiel.aktuellerStein.name);
 		Klick("Hauptmenü");
 		Assert.Equal("Startmenue", Application.loadedLevelName);
 	}

@@ -65,6 +65,7 @@ public class Bewegung : MonoBehaviour {
 			if (score > highscore2) {
 				newHighscore = true;
 				highscore2 = score;
+				GameObject.Find("High2").GetComponent<Text>().text = highscore2.ToString ();
 			}
 					
 		}
@@ -72,6 +73,7 @@ public class Bewegung : MonoBehaviour {
 			if (score > highscore3) {
 				newHighscore = true;
 				highscore3 = score;
+				GameObject.Find("High3").GetComponent<Text>().text = highscore3.ToString ();
 			}
 			
 		}
@@ -197,6 +199,8 @@ public class Bewegung : MonoBehaviour {
 	
 	void Start () {
 		highscore1 = int.Parse(GameObject.Find("High1").GetComponent<Text>().text);
+		highscore2 = int.Parse(GameObject.Find("High2").GetComponent<Text>().text);
+		highscore3 = int.Parse(GameObject.Find("High3").GetComponent<Text>().text);
 		newHighscore = false;
 		hochkant3d = GameObject.Find ("hochkant3d");
 		liegend3d = GameObject.Find ("liegend3d");
@@ -328,7 +332,7 @@ public class Bewegung : MonoBehaviour {
 	}
 
 	void Bewegen(){
-			if (!pEscape && spielZuege > 0 && !zielErreicht) {
+			if (!pEscape && spielZuege > 0 && !zielErreicht && !quitRequested) {
 				Time.timeScale = 1;
 				
 				if (Input.GetButtonDown ("Left")) {

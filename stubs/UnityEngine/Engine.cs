@@ -48,11 +48,18 @@ namespace UnityEngine {
 		// What GUI drew in the last frame: window titles "== Title ==", labels, buttons "[Text]".
 		public static List<string> drawn = new List<string>();
 
-		// Destroys every object not kept by DontDestroyOnLoad and builds the scene.
+		// Destroys every object not kept by DontDestroyOnLoad, on itself or a parent, and builds the scene.
 		public static void Load(string name) {
-			objects.RemoveAll(g => !g.kept);
+			objects.RemoveAll(g => !Kept(g));
 			Application.loadedLevelName = name;
 			scenes[name]();
+		}
+
+		static bool Kept(GameObject g) {
+			for (Transform t = g.transform; t != null; t = t.parent) {
+				if (t.gameObject.kept) return true;
+			}
+			return false;
 		}
 
 		public static void Frame(float seconds, string button, string click) {
