@@ -217,8 +217,8 @@ public class Bewegung : MonoBehaviour {
 		hochkantStein = GameObject.Find ("hochkant");
 		wand = false;
 		spielSteinInt = 1;
-		GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
-		GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+		GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (-50, 0);
+		GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 
 		// Startposition damit Spielsteine nicht schon auf Startpunkt liegen
 		p = GameObject.Find("Start").GetComponent<Transform>().position;
@@ -226,10 +226,10 @@ public class Bewegung : MonoBehaviour {
 		aktuellerStein = GameObject.Find ("hochkant");
 		neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 
-		if (GameObject.Find("Start").GetComponent<Transform>().localPosition == new Vector3((float) -1.0, (float) 0.0, (float) 0.0)){
+		if (GameObject.Find("Start").GetComponent<Transform>().localPosition == new Vector3(-1f, 0f, 0f)){
 			lvl=1;
 		}
-		else if (GameObject.Find("Start").GetComponent<Transform>().localPosition == new Vector3((float) 1.0, (float) 3.0, (float) 0.0)){
+		else if (GameObject.Find("Start").GetComponent<Transform>().localPosition == new Vector3(1f, 3f, 0f)){
 			lvl=2;
 		}
 		else if (GameObject.Find("Start").GetComponent<Transform>().localPosition == new Vector3(-8.787f, 23.41f, 0f)){
@@ -303,7 +303,7 @@ public class Bewegung : MonoBehaviour {
 			if (aktuellerStein.GetComponent<Rigidbody2D> ().position != neuePosition) {
 				wand=true;
 				spielSteinInt = altspielSteinInt;		
-				aktuellerStein.GetComponent<Rigidbody2D> ().position = new Vector2 ((float)-50, (float)0);
+				aktuellerStein.GetComponent<Rigidbody2D> ().position = new Vector2 (-50, 0);
 				vorherigerStein.GetComponent<Rigidbody2D> ().position = alteposition;
 				aktuellerStein = vorherigerStein;
 				PositionAnpassen (GameObject.Find ("hochkant"));
@@ -316,7 +316,7 @@ public class Bewegung : MonoBehaviour {
 				foreach (Transform t in GameObject.Find("nurLiegend").GetComponentsInChildren<Transform>()) {
 					if (t.position == aktuellerStein.GetComponent<Transform>().position) {
 						spielSteinInt = altspielSteinInt;
-						aktuellerStein.GetComponent<Rigidbody2D>().position = new Vector2((float)-50, (float)0);
+						aktuellerStein.GetComponent<Rigidbody2D>().position = new Vector2(-50, 0);
 						vorherigerStein.GetComponent<Rigidbody2D>().position = alteposition;
 						aktuellerStein = vorherigerStein;
 						PositionAnpassen(GameObject.Find ("hochkant"));
@@ -342,7 +342,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 1) {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (alteposition.x + -2, alteposition.y);
 						neuePosition = GameObject.Find ("liegend2").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend2");
@@ -353,7 +353,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 2) {
 						altspielSteinInt = 2;
 						alteposition = GameObject.Find ("liegend2").GetComponent<Transform> ().position;
-						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x + -1, alteposition.y);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
@@ -385,7 +385,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 1) {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + 1);
 						neuePosition = GameObject.Find ("liegend3").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend3");
@@ -406,7 +406,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 3) {
 						altspielSteinInt = 3;
 						alteposition = GameObject.Find ("liegend3").GetComponent<Transform> ().position;
-						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + 2);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
@@ -428,7 +428,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 1) {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + -2);
 						neuePosition = GameObject.Find ("liegend3").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend3");
@@ -449,7 +449,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 3) {
 						altspielSteinInt = 3;
 						alteposition = GameObject.Find ("liegend3").GetComponent<Transform> ().position;
-						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + -1);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
@@ -471,7 +471,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 1) {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (alteposition.x + 1, alteposition.y);
 						neuePosition = GameObject.Find ("liegend2").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend2");
@@ -482,7 +482,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 2) {
 						altspielSteinInt = 2;
 						alteposition = GameObject.Find ("liegend2").GetComponent<Transform> ().position;
-						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 ((float)-50, (float)0);
+						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (-50, 0);
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x + 2, alteposition.y);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
@@ -517,6 +517,6 @@ public class Bewegung : MonoBehaviour {
 			x = Mathf.RoundToInt (p.x);
 			y = Mathf.RoundToInt (anzupassen.GetComponent<Rigidbody2D> ().position.y);
 
-			anzupassen.GetComponent<Transform> ().position = new Vector2 ((float)x, (float)y);
+			anzupassen.GetComponent<Transform> ().position = new Vector2 (x, y);
 		}
 	}
