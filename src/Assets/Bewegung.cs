@@ -343,7 +343,7 @@ public class Bewegung : MonoBehaviour {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
-						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (alteposition.x + -2, alteposition.y);
+						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (alteposition.x - 2, alteposition.y);
 						neuePosition = GameObject.Find ("liegend2").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend2");
 						vorherigerStein = GameObject.Find ("hochkant");
@@ -354,7 +354,7 @@ public class Bewegung : MonoBehaviour {
 						altspielSteinInt = 2;
 						alteposition = GameObject.Find ("liegend2").GetComponent<Transform> ().position;
 						GameObject.Find ("liegend2").GetComponent<Transform> ().position = new Vector2 (-50, 0);
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x + -1, alteposition.y);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x - 1, alteposition.y);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
 						vorherigerStein = GameObject.Find ("liegend2");
@@ -364,7 +364,7 @@ public class Bewegung : MonoBehaviour {
 					if (spielSteinInt == 3) {
 						altspielSteinInt = 3;
 						alteposition = GameObject.Find ("liegend3").GetComponent<Transform> ().position;
-						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x + -1, alteposition.y);
+						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x - 1, alteposition.y);
 						neuePosition = GameObject.Find ("liegend3").GetComponent<Transform> ().position;
 						aktuellerStein = GameObject.Find ("liegend3");
 						vorherigerStein = GameObject.Find ("liegend3");
@@ -429,7 +429,7 @@ public class Bewegung : MonoBehaviour {
 						altspielSteinInt = 1;
 						alteposition = GameObject.Find ("hochkant").GetComponent<Transform> ().position;
 						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (-50, 0);
-						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + -2);
+						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y - 2);
 						neuePosition = GameObject.Find ("liegend3").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("liegend3");
 						vorherigerStein = GameObject.Find ("hochkant");
@@ -450,7 +450,7 @@ public class Bewegung : MonoBehaviour {
 						altspielSteinInt = 3;
 						alteposition = GameObject.Find ("liegend3").GetComponent<Transform> ().position;
 						GameObject.Find ("liegend3").GetComponent<Transform> ().position = new Vector2 (-50, 0);
-						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y + -1);
+						GameObject.Find ("hochkant").GetComponent<Transform> ().position = new Vector2 (alteposition.x, alteposition.y - 1);
 						neuePosition = GameObject.Find ("hochkant").GetComponent<Rigidbody2D> ().position;
 						aktuellerStein = GameObject.Find ("hochkant");
 						vorherigerStein = GameObject.Find ("liegend3");
