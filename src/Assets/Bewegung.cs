@@ -512,9 +512,7 @@ public class Bewegung : MonoBehaviour {
 		void PositionAnpassen(GameObject anzupassen){
 			int x, y;
 
-			Vector2 p = anzupassen.GetComponent<Rigidbody2D> ().position;
-
-			x = Mathf.RoundToInt (p.x);
+			x = Mathf.RoundToInt (anzupassen.GetComponent<Rigidbody2D> ().position.x);
 			y = Mathf.RoundToInt (anzupassen.GetComponent<Rigidbody2D> ().position.y);
 
 			anzupassen.GetComponent<Transform> ().position = new Vector2 (x, y);
