@@ -3,7 +3,7 @@ using UnityEngine;
 public class ZielStein : MonoBehaviour {
 
 	public Vector3 zielposition;
-	private GameObject zielStein;
+	private GameObject spielStein;
 
 	// Use this for initialization
 	void Start () {
@@ -12,9 +12,9 @@ public class ZielStein : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		 zielStein = GameObject.Find ("hochkant");
+		 spielStein = GameObject.Find ("hochkant");
 
-		if (zielStein.GetComponent<Transform>().position == zielposition) {
+		if (spielStein.GetComponent<Transform>().position == zielposition) {
 			Debug.Log ("Ziel erreicht");
 		}
 	}
