@@ -1,4 +1,4 @@
-// Tests of the game's jobs: scenes built by the host's own scene code (example/), frames run through the stand-in.
+// Tests of what a player does: scenes built by the host's own scene code (example/), frames run through the stand-in.
 using System;
 using System.IO;
 using UnityEngine;
